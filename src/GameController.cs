@@ -289,6 +289,8 @@ public class GameController : MonoBehaviour {
 
 	public void Reiniciar(){
 	
+		Restart ();
+
 	}
 
 	//Modul metodos

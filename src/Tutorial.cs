@@ -8,7 +8,7 @@ public class Tutorial : MonoBehaviour {
 
 
 	/// <summary>
-	/// Menu shows the tutorial once; the GamePlay check is case-sensitive against the scene name.
+	/// Menu shows the tutorial once.
 	/// </summary>
 	void Start () {
 	
@@ -18,7 +18,7 @@ public class Tutorial : MonoBehaviour {
 
 		}
 
-		if (Application.loadedLevelName == "GamePlay") {
+		if (Application.loadedLevelName == "Gameplay") {
 			
 			Instantiate (textModel, spawns[0].transform.position, Quaternion.identity);
 			Instantiate (textModel, spawns[1].transform.position, Quaternion.identity);
