@@ -10,8 +10,8 @@ public class SpecialInventory : MonoBehaviour {
     public GameController gc;
 
     /// <summary>
-    /// Turns on one random item for 10 seconds and starts the special countdown. If it fires again
-    /// early, the first timer can turn off the newer item.
+    /// Turns on one random item for 10 seconds and starts the special countdown. If the same item
+    /// is picked again early, the first timer turns it off.
     /// </summary>
     public void Acti()
     {
@@ -20,15 +20,15 @@ public class SpecialInventory : MonoBehaviour {
         gc.StartSpecial();
         indiceItem = Random.Range(0, itens.Length);
         itens[indiceItem].SetActive(true);
-        StartCoroutine(timeDisable());
+        StartCoroutine(timeDisable(indiceItem));
 
     }
 
-    IEnumerator timeDisable()
+    IEnumerator timeDisable(int indice)
     {
 
         yield return new WaitForSeconds(10);
-        itens[indiceItem].SetActive(false);
+        itens[indice].SetActive(false);
 
     }
 
