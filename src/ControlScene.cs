@@ -13,7 +13,7 @@ public class ControlScene : MonoBehaviour {
 
 	public AudioClip trilhaSonora1;
 
-	bool star;
+	bool introTocando;
 
 	//outter config
 	public TouchControll tc;
@@ -24,7 +24,7 @@ public class ControlScene : MonoBehaviour {
 	
 		audio.clip = dougla;
 		audio.Play ();
-		star = true;
+		introTocando = true;
 
 		tc.btnJumpBaixo.SetActive (false);
 		tc.btnJumpCima.SetActive (false);
@@ -34,13 +34,13 @@ public class ControlScene : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 
-		// star makes this hand-off run once: when the intro clip ends, the second clip starts and
-		// gameplay is enabled two seconds later.
-		if (star == true && audio.isPlaying == false) {
+		// introTocando makes this hand-off run once: when the intro clip ends, the second clip
+		// starts and gameplay is enabled two seconds later.
+		if (introTocando == true && audio.isPlaying == false) {
 
 			audio.clip = corre;
 			audio.Play ();
-			star = false;
+			introTocando = false;
 
 			StartCoroutine (timeEnableTrilha (2));
 		}
