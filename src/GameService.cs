@@ -24,10 +24,10 @@ public class GameService : MonoBehaviour {
 	public void ConectarGooogle(){
 
 		// On successful sign-in the saved record is sent to the leaderboard.
-		Social.localUser.Authenticate ((bool sc) => {
+		Social.localUser.Authenticate ((bool success) => {
 		
 		
-			if(sc == true){
+			if(success == true){
 			
 				EnviarScoreParaRank(PlayerPrefs.GetInt("record"));
 			
@@ -45,9 +45,9 @@ public class GameService : MonoBehaviour {
 		// Achievements and scores are sent only when signed in; otherwise they are dropped.
 		if (Social.localUser.authenticated) {
 		
-			Social.ReportProgress (conquista, 100.0, (bool sucess) => {
+			Social.ReportProgress (conquista, 100.0, (bool success) => {
 			
-				if(sucess == true){
+				if(success == true){
 				
 					Debug.Log("Conquista pega");
 				
@@ -66,9 +66,9 @@ public class GameService : MonoBehaviour {
 
 		if (Social.localUser.authenticated) {
 		
-			Social.ReportScore (pontos, "YOUR_LEADERBOARD_ID", (bool sucess) => {
+			Social.ReportScore (pontos, "YOUR_LEADERBOARD_ID", (bool success) => {
 			
-				if(sucess == true){
+				if(success == true){
 				
 					Debug.Log("Ok!");
 
