@@ -242,16 +242,16 @@ public class GameController : MonoBehaviour {
 
 	}
 
-	void SpawnModel(int Indicemodel, int indiceSpawn){
+	void SpawnModel(int indiceModel, int indiceSpawn){
 	
-		Instantiate (prefabs [Indicemodel], spawns [indiceSpawn].transform.position, spawns[indiceSpawn].transform.rotation);
+		Instantiate (prefabs [indiceModel], spawns [indiceSpawn].transform.position, spawns[indiceSpawn].transform.rotation);
 
 	}
 
-    void SpawnSpecialPrefab(int indice, int indiceItem)
+    void SpawnSpecialPrefab(int indiceSpawn, int indiceItem)
     {
 
-        Instantiate(specialModels [indiceItem], spawns[indice].transform.position, spawns[indice].transform.rotation);
+        Instantiate(specialModels [indiceItem], spawns[indiceSpawn].transform.position, spawns[indiceSpawn].transform.rotation);
 
     }
 	
