@@ -14,12 +14,3 @@ public class DisableForm : MonoBehaviour {
 	}
 
 }
-public class VisitLink : MonoBehaviour {
-
-	public void OpenThisLink(string link){
-	
-		Application.OpenURL (link);
-	
-	}
-
-}

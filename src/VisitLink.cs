@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class VisitLink : MonoBehaviour {
+
+	public void OpenThisLink(string link){
+	
+		Application.OpenURL (link);
+	
+	}
+
+}
