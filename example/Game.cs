@@ -112,7 +112,7 @@ public static class Game {
 		gc.prefabs = new[] { Model ("Obstacle", "Dead"), Model ("Coin", "Coin") };
 		gc.specialModels = new[] { Model ("Special", "Special") };
 		(sp.text, tu.textModel) = (Model ("text", speed: 0), Model ("textModel", speed: 0));
-		(gc.explosion, gc.coinCollect) = (Model ("explosion", speed: 0), Model ("coinCollect", speed: 0));
+		gc.coinCollect = Model ("coinCollect", speed: 0);
 		var bullet = Model ("bullet", speed: 10, dir: ModelDestroy.dir.right);
 		GameObject Player (string name, float y) {
 			var p = O (name, x: -5, y: y);
@@ -152,8 +152,8 @@ public static class Game {
 		(mi.name, mi.value, mi.icon) = (T ("name", slot), T ("value", slot), O ("icon", slot).AddComponent<Image> ());
 		(mi.buttonBuy, mi.textBuy) = (O ("buttonBuy", slot), O ("textBuy", slot));
 		m.itemSlot = Engine.Prefab (slot);
-		itemConfig Item (string name, int value, itemConfig.itemType type) => new () { name = name, value = value, icon = new Sprite { name = name }, type = type };
-		m.loja.AddRange (new[] { Item ("Rider", 50, itemConfig.itemType.personagem), Item ("Truck", 80, itemConfig.itemType.inimigo), Item ("Beach", 200, itemConfig.itemType.cenário) });
+		itemConfig Item (string name, int value) => new () { name = name, value = value, icon = new Sprite { name = name } };
+		m.loja.AddRange (new[] { Item ("Rider", 50), Item ("Truck", 80), Item ("Beach", 200) });
 		O ("MenuController").AddComponent<MenuController> ();
 	}
 }
